@@ -30,15 +30,15 @@ namespace BriroDor.Measurements.TxPower
             if (this._dependencyResolver.Instigator != null)
             {
                 eThresholdType type = (eThresholdType)this.m_ThresholdType.Value;
-                if (type == eThresholdType.Absolute)
+                if (type == eThresholdType.Relative)
                 {
-                    // In absolute mode the level is copied across unchanged.
+                    // In relative mode the level is copied across unchanged.
                     this.m_RelAmpThreshold.Value = this.m_ThresholdLevel.Value;
                 }
                 else
                 {
-                    // In relative mode the threshold is the level measured from the current peak,
-                    // e.g. a level of -30 with a peak of 5 gives -35.
+                    // In absolute mode the threshold is the level measured from the current peak,
+                    // e.g. a level of -30 dBm with a peak of 5 dBm gives -35 dB.
                     this.m_RelAmpThreshold.Value = this.m_ThresholdLevel.Value - this.m_CurrentMaxPoint.Value;
                 }
             }

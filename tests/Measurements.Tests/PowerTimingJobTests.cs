@@ -29,6 +29,17 @@ public class PowerTimingJobTests
         Assert.InRange(values[1], -10.5, -9.5);
     }
 
+    // Transmit power with an absolute threshold: the relative threshold is the level measured from the peak.
+    [Fact]
+    public void TransmitPowerRelativeThresholdOfAnAbsoluteLevelIsFromThePeak()
+    {
+        var session = Run("SA", "TXP");
+        session.Execute(":TXP:THR:TYPE ABS");
+        session.Execute(":TXP:THR -40");
+        var d = session.Measurement.DataDictionary;
+        Assert.Equal(-40 - d.SafeGet<Keysight.SA.Data.IAmplitudeParameter>("TXP_CurrentMaxPoint").Value, d.SafeGet<Keysight.SA.Data.IRelativeAmplitudeParameter>("TXP_RelAmpThreshold").Value, 6);
+    }
+
     // RF power: the simulated USB power meter at its address is found and selected; a run reads the carrier's
     // power from it and refers it back through the external loss (10 dB of loss reads 10 dB more).
     [Fact]
