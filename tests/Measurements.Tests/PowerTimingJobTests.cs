@@ -29,6 +29,17 @@ public class PowerTimingJobTests
         Assert.InRange(values[1], -10.5, -9.5);
     }
 
+    // Transmit power with an absolute threshold: the relative threshold is the level measured from the peak.
+    [Fact]
+    public void TransmitPowerRelativeThresholdOfAnAbsoluteLevelIsFromThePeak()
+    {
+        var session = Run("SA", "TXP");
+        session.Execute(":TXP:THR:TYPE ABS");
+        session.Execute(":TXP:THR -40");
+        var d = session.Measurement.DataDictionary;
+        Assert.Equal(-40 - d.SafeGet<Keysight.SA.Data.IAmplitudeParameter>("TXP_CurrentMaxPoint").Value, d.SafeGet<Keysight.SA.Data.IRelativeAmplitudeParameter>("TXP_RelAmpThreshold").Value, 6);
+    }
+
     // RF power: the simulated USB power meter at its address is found and selected; a run reads the carrier's
     // power from it and refers it back through the external loss (10 dB of loss reads 10 dB more).
     [Fact]
@@ -104,6 +115,34 @@ public class PowerTimingJobTests
         session.Execute(":INIT");
         Assert.Equal("1", session.Execute("*OPC?"));
         Assert.InRange(Values(session.Execute(":FETC:TIM1?"))[8], -10.5, -9.5);
+    }
+
+    // Timing on an instrument with the internal trigger: with the internal source chosen, the trigger delay follows
+    // the internal trigger delay the user sets.
+    [Fact]
+    public void TimingTriggerDelayFollowsTheInternalDelay()
+    {
+        var session = new Host.Session();
+        session.Execute(":INST:SEL SA");
+        session.Application.DataDictionary.SafeGet<System.Collections.Hashtable>("PlatformDatabase")["Internal Trigger Available"] = true;
+        Assert.Null(session.Execute(":CONF:TIM"));
+        session.Execute(":SENS:TIM:TRIG:SOUR INTERNAL");
+        session.Execute(":TRIG:INT:DEL 1 ms");
+        Assert.Equal(1e-3, session.Measurement.DataDictionary.SafeGet<Keysight.SA.Data.IDoubleParameter>("Trigger Delay").Value, 9);
+    }
+
+    // Timing on an instrument with a third external trigger input: with it chosen, the trigger delay state follows
+    // that input's delay state.
+    [Fact]
+    public void TimingTriggerDelayStateFollowsTheThirdExternalInput()
+    {
+        var session = new Host.Session();
+        session.Execute(":INST:SEL SA");
+        session.Application.DataDictionary.SafeGet<System.Collections.Hashtable>("PlatformDatabase")["External3 Trigger Available"] = true;
+        Assert.Null(session.Execute(":CONF:TIM"));
+        session.Execute(":SENS:TIM:TRIG:SOUR EXTERNAL3");
+        session.Execute(":TRIG:EXT3:DEL:STAT ON");
+        Assert.True(session.Measurement.DataDictionary.SafeGet<Keysight.SA.Data.IBooleanParameter>("Trigger Delay State").Value);
     }
 
     // Power steps: 10 ms of a steady carrier is 15 WCDMA slots of -10 dBm with no step between them.
