@@ -487,11 +487,11 @@ namespace BriroDor.Measurements.Orfs
                     {
                         case TriggerSource.External1:
                             m_macMeas.GateSource = PhysicsEnums.GateSource.EXT1;
-                            m_macMeas.GateLevel = _dataDictionary.SafeGet<IAmplitudeParameterArray>("External Array Trigger Level")[1].Value;
+                            m_macMeas.GateLevel = _dataDictionary.SafeGet<IAmplitudeParameterArray>("External Array Trigger Level")[0].Value;
                             break;
                         case TriggerSource.External2:
                             m_macMeas.GateSource = PhysicsEnums.GateSource.EXT2;
-                            m_macMeas.GateLevel = _dataDictionary.SafeGet<IAmplitudeParameterArray>("External Array Trigger Level")[0].Value;
+                            m_macMeas.GateLevel = _dataDictionary.SafeGet<IAmplitudeParameterArray>("External Array Trigger Level")[1].Value;
                             break;
                         case TriggerSource.Immediate:
                             m_macMeas.GateSource = PhysicsEnums.GateSource.IMM;
