@@ -30,8 +30,7 @@ namespace BriroDor.Measurements.NoiseFigure
             // choose user first
             if (m_BWCC_TColdOnOff.Value)
             {
-                // Note the inversion: flag on gives User mode here, but TColdOnOffDepInfo sets the
-                // flag on for Default mode.
+                // Flag on gives User mode, as TColdOnOffDepInfo sets the flag on for User mode.
                 m_TColdMode.Value = NoiseFigureEnums.TColdMode.User;
             }
             else

@@ -27,8 +27,8 @@ namespace BriroDor.Measurements.NoiseFigure
         }
         public override void Adjust()
         {
-            // Default mode gives true and any other mode gives false.
-            if ((NoiseFigureEnums.TColdMode)m_TColdMode.Value == NoiseFigureEnums.TColdMode.Default)
+            // User mode gives true and any other mode gives false.
+            if ((NoiseFigureEnums.TColdMode)m_TColdMode.Value == NoiseFigureEnums.TColdMode.User)
             {
                 m_BWCC_TColdOnOff.Value = true;
             }else

@@ -142,4 +142,19 @@ public class NoiseFigureJobTests
         Assert.Equal(4, Values(session.Execute(":NFIG:MODE:LOSC:PAR:MULT:NUM?"))[0]);
         Assert.Equal(5, Values(session.Execute(":NFIG:MODE:LOSC:PAR:MULT:DEN?"))[0]);
     }
+
+    // The cold temperature mode and its user flag follow each other: the user mode turns the flag on, the default
+    // mode off, and the flag set on gives the user mode.
+    [Fact]
+    public void ColdTemperatureModeAndUserFlagAgree()
+    {
+        var session = new Host.Session();
+        session.Execute(":CONF:NFIG");
+        session.Execute(":NFIG:CORR:TCOL USER");
+        Assert.Equal("1", session.Execute(":NFIG:CORR:TCOL:USER?"));
+        session.Execute(":NFIG:CORR:TCOL DEF");
+        Assert.Equal("0", session.Execute(":NFIG:CORR:TCOL:USER?"));
+        session.Execute(":NFIG:CORR:TCOL:USER ON");
+        Assert.Equal("USER", session.Execute(":NFIG:CORR:TCOL?"));
+    }
 }
