@@ -76,11 +76,11 @@ namespace BriroDor.Measurements.OccupiedBW
             {
                 IEnumParameter traceType = m_data.SafeGet<IEnumParameter>("Trace Type");
                 IBooleanParameter maxHoldParam = m_data.SafeGet<IBooleanParameter>("Max Hold");
-                // Max hold on selects the Max trace; off always falls back to WindowInstClear,
-                // even if another type such as Average was set before.
+                // Max hold on selects the Max trace; off falls back from Max to WindowInstClear
+                // and keeps another type such as Average.
                 if (maxHoldParam.Value)
                     traceType.Value = TraceType.Max;
-                else
+                else if (traceType.Value.Equals(TraceType.Max))
                     traceType.Value = TraceType.WindowInstClear;
             }
         }

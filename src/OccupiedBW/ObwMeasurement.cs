@@ -397,7 +397,7 @@ namespace BriroDor.Measurements.OccupiedBW
                 case MeasMode.BLUETOOTH:
                     m_radioStdDefaultSettings = new RadioStandardOnObw();
                     ModePresetValuesOnObw.SetBluetoothDefaultValues(DataDictionary);
-                    m_TraceType.DefaultValue = TraceType.Average; //UI test compliance TraceType default value should be Average.
+                    m_TraceType.DefaultValue = Types.TraceType.Average; //UI test compliance TraceType default value should be Average.
                     m_TraceType.Value = m_TraceType.DefaultValue;
                     break;
                 default:  //MeasMode.GMSK/EDGE also apply this/

@@ -46,6 +46,23 @@ public class PowerStatisticsJobTests
         Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
     }
 
+    // OBW falls back from the max trace when max hold turns off, and keeps any other trace type: the Bluetooth
+    // preset's average, and an average chosen before max hold is turned off.
+    [Fact]
+    public void OccupiedBandwidthKeepsItsTraceTypeWithMaxHoldOff()
+    {
+        var session = new Host.Session();
+        session.Execute(":INST:SEL Bluetooth");
+        session.Execute(":CONF:OBW");
+        Assert.Equal("AVERAGE", session.Execute(":TRAC:OBW:TYPE?"));
+        session.Execute(":INST:SEL SA");
+        session.Execute(":CONF:OBW");
+        session.Execute(":OBW:MAXH ON");
+        session.Execute(":TRAC:OBW:TYPE AVERAGE");
+        session.Execute(":OBW:MAXH OFF");
+        Assert.Equal("AVERAGE", session.Execute(":TRAC:OBW:TYPE?"));
+    }
+
     // A CW carrier has no peaks above its average; noise alone (carrier outside the band) follows the
     // Gaussian curve: 36.8 % above average, 3.6 dB at 10 %.
     [Fact]
