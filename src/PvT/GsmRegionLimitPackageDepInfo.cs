@@ -67,6 +67,7 @@ namespace BriroDor.Measurements.PvT
                 typeof(GsmModSchemeHsrDepInfo),
                 typeof(GsmHsrPulseShapeFilterDepInfo))
         {
+            base.SuperiorList.Add(GsmDepInfoName.HsrPulseShapeFilterDepInfo);
             m_MeasMode = measMode;
             this.m_maxNumOfRegions = maxNumOfRegions;
             this.m_RegionParameterList = regParams;
@@ -121,6 +122,7 @@ namespace BriroDor.Measurements.PvT
                 case "GsmModSchemeDepInfo":
                 case "GsmModSchemeHsrDepInfo":
                 case "GsmHsrPulseShapeFilterDepInfo":
+                case "HsrPulseShapeFilterDepInfo":
                 case "GsmPowerControlLevelDepInfo":
                 case "LimitMaskTypeDepInfo":
                     // The standard tables win whenever the mask type is Standard, so any custom

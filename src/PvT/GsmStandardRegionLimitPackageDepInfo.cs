@@ -36,9 +36,8 @@ namespace BriroDor.Measurements.PvT
         private readonly IRelativeAmplitudeParameter m_UsefulPartRelLowerLimitForHbQam32;
 
         /// <summary>
-        /// The dependency list leaves out the HSR pulse shape filter, although its value is read
-        /// when the mask is built. A filter change alone therefore does not rebuild the mask; the
-        /// new filter value only takes effect on the next change to one of the listed settings.
+        /// The HSR pulse shape filter, whose value is read when the mask is built, is a superior
+        /// by the name the GSM mode gives it, so a filter change alone rebuilds the mask.
         /// </summary>
         public GsmStandardRegionLimitPackageDepInfo(ArrayList regParams, IDataDictionary data, int maxNumOfRegions, MeasMode measMode)
             : base(typeof(RadioDeviceDepInfo),
@@ -48,6 +47,7 @@ namespace BriroDor.Measurements.PvT
                 typeof(GsmModSchemeDepInfo),
                 typeof(GsmModSchemeHsrDepInfo))
         {
+            base.SuperiorList.Add(GsmDepInfoName.HsrPulseShapeFilterDepInfo);
             this.m_MeasMode = measMode;
             this.m_maxNumOfRegions = maxNumOfRegions;
             this.m_RegionParameterList = regParams;
@@ -81,6 +81,7 @@ namespace BriroDor.Measurements.PvT
                 case "GsmBurstTypeDepInfo":
                 case "GsmModSchemeDepInfo":
                 case "GsmModSchemeHsrDepInfo":
+                case "HsrPulseShapeFilterDepInfo":
                 case "GsmPowerControlLevelDepInfo":
                     // The burst mode is worked out from the burst type together with the normal
                     // and HSR modulation schemes, so a change to any of them picks a different
